@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using Microsoft.Win32;
+
+namespace CrudeModStarter
+{
+    class Program
+    {
+        const string _modName = "Galtania";
+
+        static void Main(string[] args)
+        {
+            Console.WriteLine("Zed's Crude DoW2 ModLauncher");
+            Console.WriteLine("-----------------------------");
+            Console.WriteLine("Searching for STEAM...");
+
+            string exe = GetSteamExe();
+            if (exe == null)
+            {
+                Console.WriteLine("Could not find STEAM!\nPlease ensure that STEAM is installed.\nPress any key to continue...");
+                Console.Read();
+                return;
+            }
+
+            Console.WriteLine("Starting Galtania...");
+
+            string arg = "-applaunch 20570 -modname Galtania";
+            if (args.Length > 0)
+            {
+                // Extra arguments are appended as given, each followed by a space, so the string
+                // ends with a space and an argument containing spaces reaches the client as
+                // several.
+                arg += ' ';
+                foreach (string b in args)
+                    arg += b + ' ';
+            }
+
+            Process.Start(exe, arg);
+        }
+
+        static string GetSteamExe()
+        {
+            // Read from the current user's hive only.
+            RegistryKey reg = Registry.CurrentUser.OpenSubKey(@"Software\Valve\Steam");
+            // Returns null when either the key or its SteamExe value is absent, which makes Main
+            // print the not-found message.
+            if (reg == null || reg.GetValue("SteamExe") == null)
+                return null;
+
+            return reg.GetValue("SteamExe").ToString();
+        }
+    }
+}
