@@ -27,12 +27,11 @@ namespace CrudeModStarter
             string arg = "-applaunch 20570 -modname Galtania";
             if (args.Length > 0)
             {
-                // Extra arguments are appended as given, each followed by a space, so the string
-                // ends with a space and an argument containing spaces reaches the client as
-                // several.
+                // Extra arguments are appended in order, each followed by a space; one that
+                // contains a space is put in double quotes so that it reaches the client whole.
                 arg += ' ';
                 foreach (string b in args)
-                    arg += b + ' ';
+                    arg += (b.Contains(" ") ? '"' + b + '"' : b) + ' ';
             }
 
             Process.Start(exe, arg);
