@@ -28,10 +28,11 @@ namespace CrudeModStarter
             if (args.Length > 0)
             {
                 // Extra arguments are appended in order, each followed by a space; one that
-                // contains a space is put in double quotes so that it reaches the client whole.
+                // contains a space is put in double quotes so that it reaches the client whole, with
+                // its trailing backslashes doubled so that they don't escape the closing quote.
                 arg += ' ';
                 foreach (string b in args)
-                    arg += (b.Contains(" ") ? '"' + b + '"' : b) + ' ';
+                    arg += (b.Contains(" ") ? '"' + b + b.Substring(b.TrimEnd('\\').Length) + '"' : b) + ' ';
             }
 
             Process.Start(exe, arg);

@@ -22,9 +22,9 @@ launch
 check "no SteamExe value" '4,$p' "$notFound"
 
 echo "<values><value name=\"SteamExe\" type=\"string\">$PWD/stubs/steam</value></values>" > "$key/values.xml"
-launch -dev "a b"
+launch -dev "a b\\"
 check "launch" 4,8p "Starting Galtania..." "steam: [-applaunch]" "steam: [20570]" "steam: [-modname]" "steam: [Galtania]"
-check "extra arguments" '9,$p' "steam: [-dev]" "steam: [a b]"
+check "extra arguments" '9,$p' "steam: [-dev]" "steam: [a b\\]"
 
 echo "$passed passed, $failed failed"
 [ "$failed" -eq 0 ]
